@@ -21,18 +21,23 @@ grep -qw dbserver.example /etc/hosts ||
 printf '[mysqld]\nbind-address = 127.0.0.1\nport = 3400\n' > /etc/mysql/mariadb.conf.d/60-port3400.cnf
 mariadb -e 'select 1' >/dev/null 2>&1 || service mariadb start
 
-# database, user, password of each program's connection string
+# database, user, password of each program's connection string, grouped by database so that a
+# database that two programs share is loaded once
+previous=
 while read -r database user password; do
-  mariadb -e "drop database if exists \`$database\`; create database \`$database\`;
-    create user if not exists '$user'@'localhost' identified by '$password';
+  if [ "$database" != "$previous" ]; then
+    mariadb -e "drop database if exists \`$database\`; create database \`$database\`;"
+    mariadb "$database" < sample.sql
+    previous=$database
+  fi
+  mariadb -e "create user if not exists '$user'@'localhost' identified by '$password';
     grant all on \`$database\`.* to '$user'@'localhost';"
-  mariadb "$database" < sample.sql
 done <<'LIST'
-student0 student0 <PASSWORD>
-sample_db sample_user <PASSWORD>
-coursedb dbuser <password>
 CS369_0 course_user <password>
-sample_db sample_db <password>
 course_db course_user <password>
+coursedb dbuser <password>
 coursedb db_user <password>
+sample_db sample_user <PASSWORD>
+sample_db sample_db <password>
+student0 student0 <PASSWORD>
 LIST
