@@ -66,9 +66,11 @@ namespace Tests
                 }
             }
             AssertPrints("001_BelviVel", "Old data",
-                "Adams, Ann -- 12 Lake Drive, Madison", "Baker, Bob -- 4 Oak Street, Green Bay",
+                "          Adams,             Ann --   12 Lake Drive,         Madison",
+                "          Baker,             Bob --    4 Oak Street,       Green Bay",
                 "New data",
-                "Adams, Ann -- Wisconsin Avenue, Milwaukee", "Baker, Bob -- Wisconsin Avenue, Milwaukee");
+                "          Adams,             Ann -- Wisconsin Avenue,       Milwaukee",
+                "          Baker,             Bob -- Wisconsin Avenue,       Milwaukee");
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace BelviVel {
 				dr = comm.ExecuteReader();
 				Console.WriteLine("Old data");
 				while ( dr.Read() ) {
-					Console.WriteLine("{0:15}, {1:15} -- {2:15}, {3:15}",
+					Console.WriteLine("{0,15}, {1,15} -- {2,15}, {3,15}",
 						dr["lastname"], dr["firstname"],dr["street"],dr["city"]);
 				}
 				// The reader is closed before the connection runs another command, because a
@@ -51,7 +51,7 @@ namespace BelviVel {
 				dr = comm.ExecuteReader();
 				Console.WriteLine("New data");
 				while ( dr.Read() ) {
-					Console.WriteLine("{0:15}, {1:15} -- {2:15}, {3:15}",
+					Console.WriteLine("{0,15}, {1,15} -- {2,15}, {3,15}",
 						dr["lastname"], dr["firstname"],dr["street"],dr["city"]);
 				}
 	        	} catch (Exception e) {
