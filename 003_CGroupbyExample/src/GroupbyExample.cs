@@ -42,7 +42,7 @@ namespace C_GroupbyExample {
             }
             finally {
                //cleanup
-               if (!(reader == null) && !reader.IsClosed)
+               if (reader != null && !reader.IsClosed)
                   reader.Close();
                if (conn.State == System.Data.ConnectionState.Open)
                   conn.Close();
